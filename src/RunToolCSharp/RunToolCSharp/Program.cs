@@ -27,7 +27,7 @@ namespace ComicsStarter
                    Thread.Sleep(1000);
                }
                     
-                Directory.CreateDirectory(@"..\..\Database\results"+i);
+                Directory.CreateDirectory(@"../../Database/results"+i);
                 Console.WriteLine("simulation "+i+" started...");
                Process p = Process.Start("Test.exe",(i.ToString()+","+interval));
                p.EnableRaisingEvents=true;
