@@ -31,7 +31,7 @@ namespace ComicsStarter
                 Console.WriteLine("simulation "+i+" started...");
                Process p = Process.Start("Test.exe",(i.ToString()+","+interval));
                p.EnableRaisingEvents=true;
-               p.Exited+= new EventHandler(OnExit);
+               p.Exited+= OnExit;
                Interlocked.Increment(ref runs);
             }
             Console.ReadLine();
