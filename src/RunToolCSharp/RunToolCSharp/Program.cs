@@ -29,7 +29,7 @@ namespace ComicsStarter
                     
                 Directory.CreateDirectory(@"../../Database/results"+i);
                 Console.WriteLine("simulation "+i+" started...");
-               Process p = Process.Start("Test.exe",(i.ToString()+","+interval));
+               Process p = Process.Start("Test.exe",i+","+interval);
                p.EnableRaisingEvents=true;
                p.Exited+= OnExit;
                Interlocked.Increment(ref runs);
